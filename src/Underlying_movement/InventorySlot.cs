@@ -1,0 +1,11 @@
+using UnityEngine;
+using UnityEngine.EventSystems;
+
+public class InventorySlot : MonoBehaviour, IPointerEnterHandler
+{
+    public int buttonIndex;
+
+    public void OnPointerEnter(PointerEventData eventData)
+    {
+    }
+}
