@@ -81,7 +81,7 @@ public partial class NPC : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        foreach (JToken root in JToken.Parse(File.ReadAllText("Assets\\Dialogue\\" + dialogueJSON)).Children())
+        foreach (JToken root in JToken.Parse(File.ReadAllText(Path.Combine("Assets", "Dialogue", dialogueJSON))).Children())
         {
             JProperty property = (JProperty) root;
             if (!(property.Value is JArray))

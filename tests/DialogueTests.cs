@@ -1,0 +1,81 @@
+using System.IO;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class DialogueTests : SceneTest
+{
+    private GC gc;
+
+    private string[] Shown()
+    {
+        string[] shown = new string[6];
+        shown[0] = gc.dialogueUI.activeSelf ? gc.tmp.text : null;
+        for (int i = 0; i < 5; i++)
+        {
+            shown[i + 1] = gc.buttons[i].activeSelf ? gc.playerResponseButtons[i].text : null;
+        }
+        return shown;
+    }
+
+    [Fact]
+    public void TalkFollowsSkipsResponsesAndEndNodes()
+    {
+        gc = GameController();
+        MainCamera(new Vector3(0, 3, -6));
+        Npc(new Vector3(0, 0.5f, 0)).speed = 0;
+        Player(new Vector3(0, 0.5f, -4));
+
+        //walk into the npc's trigger
+        Input.axes["Vertical"] = 1;
+        Engine.Frames(25);
+        Input.axes["Vertical"] = 0;
+
+        Press("Talk");
+        Assert.Equal(new[] { "Hello, traveller.", null, null, null, null, null }, Shown());
+        Press("Talk");
+        Assert.Equal(new[] { "Where are you headed?", "To the hills.", "Nowhere.", null, null, null }, Shown());
+        gc.buttons[0].GetComponent<Button>().onClick.Invoke();
+        Engine.Frames(3);
+        Assert.Equal("Mind the wind up there.", Shown()[0]);
+
+        //the end node closes the dialogue and moves to the root "again"
+        Press("Talk");
+        Assert.False(NPC.isTalking);
+        Assert.Null(Shown()[0]);
+        Press("Talk");
+        Assert.Equal("Back again?", Shown()[0]);
+        //its skipToIndex names the root "initial"
+        Press("Talk");
+        Assert.Equal("Hello, traveller.", Shown()[0]);
+
+        Press("Cancel");
+        Assert.False(NPC.isTalking);
+        Assert.Null(Shown()[0]);
+    }
+
+    [Fact]
+    public void TalkAwayFromTheNpcDoesNothing()
+    {
+        gc = GameController();
+        Npc(new Vector3(0, 0.5f, 0)).speed = 0;
+        Player(new Vector3(0, 0.5f, -4));
+
+        Press("Talk");
+        Assert.False(NPC.isTalking);
+    }
+
+    [Theory]
+    [InlineData("{ \"initial\": { \"dialogue\": \"not an array\" } }", "initial")]
+    [InlineData("{ \"initial\": [ \"not an object\" ] }", "initial")]
+    [InlineData("{ \"initial\": [ { \"dialogue\": \"hi\" } ] }", "missing")]
+    public void BadDialogueRaises(string json, string dialogueRoot)
+    {
+        string file = Path.GetTempFileName();
+        File.WriteAllText(file, json);
+        Npc(Vector3.zero, file).dialogueRoot = dialogueRoot;
+
+        Assert.Throws<DialogueJSONException>(() => Engine.Frame());
+        File.Delete(file);
+    }
+}
