@@ -104,6 +104,7 @@ public partial class NPC : MonoBehaviour
             currentNode = messages[dialogueRoots[dialogueRoot]];
         }
 
+        startingPosition = transform.position;
         if (pathFindingMode == PathFindingMode.random)
         {
             GetRandomTarget();
@@ -115,7 +116,6 @@ public partial class NPC : MonoBehaviour
                 target = waypoints[0];
             }            
         }
-        startingPosition = transform.position;
     }
 
     void Update()
