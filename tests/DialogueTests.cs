@@ -55,14 +55,24 @@ public class DialogueTests : SceneTest
     }
 
     [Fact]
-    public void TalkAwayFromTheNpcDoesNothing()
+    public void TalkDoesNothingAwayFromTheNpcOrWhilePaused()
     {
         gc = GameController();
-        Npc(new Vector3(0, 0.5f, 0)).speed = 0;
-        Player(new Vector3(0, 0.5f, -4));
+        NPC npc = Npc(new Vector3(0, 0.5f, 0));
+        npc.speed = 0;
+        Transform player = Player(new Vector3(0, 0.5f, -4)).transform;
 
         Press("Talk");
         Assert.False(NPC.isTalking);
+
+        player.position = npc.transform.position;
+        Engine.Frame();
+        GC.isPaused = true;
+        Press("Talk");
+        Assert.False(NPC.isTalking);
+        GC.isPaused = false;
+        Press("Talk");
+        Assert.True(NPC.isTalking);
     }
 
     [Theory]

@@ -15,6 +15,7 @@ public abstract class SceneTest
         GC.isPaused = false;
         GC.inventory = new Inventory();
         GC.buttonTexts = new string[5];
+        GC.windDirection = Vector3.zero;
         NPC.isTalking = false;
         DialogueNode.isPlayerResponseClicked = false;
         NarrationController.narrationState = new NarrationState();
