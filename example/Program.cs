@@ -7,34 +7,20 @@ using TMPro;
 using UnityEngine;
 using UnityEngine.Rendering.PostProcessing;
 using UnityEngine.UI;
+using static Scene;
 
 // NPC reads Assets/Dialogue from the working directory, and the build copies it beside the program
 Directory.SetCurrentDirectory(AppContext.BaseDirectory);
-
-GameObject Box(string name, Vector3 position, Vector3 size, bool isTrigger = false)
-{
-    GameObject obj = new GameObject(name);
-    obj.transform.position = position;
-    BoxCollider box = obj.AddComponent<BoxCollider>();
-    box.size = size;
-    box.isTrigger = isTrigger;
-    return obj;
-}
 
 // the floor, under everything
 GameObject floor = Box("floor", new Vector3(0, -0.5f, 0), new Vector3(200, 1, 200));
 floor.layer = 8;
 floor.tag = "Floor";
 
-GameObject player = Box("player", new Vector3(0, 0.5f, -8), Vector3.one);
-player.tag = "Player";
-player.AddComponent<Rigidbody>();
-player.AddComponent<PlayerMovement>().speed = 250;
+GameObject player = Player(new Vector3(0, 0.5f, -8)).gameObject;
 
-GameObject mainCamera = new GameObject("main camera");
-mainCamera.tag = "MainCamera";
-mainCamera.transform.position = new Vector3(0, 3, -8);
-Camera camera = mainCamera.AddComponent<Camera>();
+Camera camera = MainCamera(new Vector3(0, 3, -8));
+GameObject mainCamera = camera.gameObject;
 CameraFollow follow = mainCamera.AddComponent<CameraFollow>();
 follow.player = player.transform;
 follow.minFOV = 30;
@@ -52,31 +38,7 @@ narration.narrationBox = new GameObject("narration box");
 TextMeshProUGUI narrationText = narration.narrationBox.AddComponent<TextMeshProUGUI>();
 
 // the game controller: wind, the dialogue UI, the pause button and overlay
-GameObject controller = new GameObject("game controller");
-Wind wind = controller.AddComponent<Wind>();
-wind.magnitudeMultiplier = 2;
-wind.parameters = new WindParameters
-{
-    rateOfChange = 2,
-    primaryAngleDeviationSpeed = 1, primaryAngleDeviationMagnitude = 20,
-    secondaryAngleDeviationSpeed = 0.5f, secondaryAngleDeviationMagnitude = 10,
-    tertiaryAngleDeviationSpeed = 0.25f, tertiaryAngleDeviationMagnitude = 5,
-    primaryMagnitudeDeviationSpeed = 1, primaryMagnitudeDeviationMagnitude = 0.2f,
-    secondaryMagnitudeDeviationSpeed = 0.5f, secondaryMagnitudeDeviationMagnitude = 0.1f
-};
-GC gc = controller.AddComponent<GC>();
-gc.hiddenObjects = new GameObject[0];
-gc.dialogueUI = new GameObject("dialogue UI");
-gc.tmp = gc.dialogueUI.AddComponent<TextMeshProUGUI>();
-gc.buttons = new GameObject[5];
-gc.playerResponseButtons = new Text[5];
-for (int i = 0; i < 5; i++)
-{
-    gc.buttons[i] = new GameObject("response " + i);
-    gc.buttons[i].AddComponent<Button>();
-    gc.playerResponseButtons[i] = gc.buttons[i].AddComponent<Text>();
-    gc.buttons[i].AddComponent<PlayerResponseButton>().buttonNum = i;
-}
+GC gc = GameController();
 GameObject pauseButton = new GameObject("pause button");
 pauseButton.AddComponent<Button>();
 pauseButton.AddComponent<Pause>();
@@ -85,9 +47,7 @@ CanvasRenderer overlayCanvas = overlay.AddComponent<CanvasRenderer>();
 overlayCanvas.SetAlpha(0.6f);
 overlay.AddComponent<ShowPaused>();
 
-GameObject villager = Box("villager", new Vector3(0, 0.5f, 0), new Vector3(3, 3, 3), true);
-NPC npc = villager.AddComponent<NPC>();
-npc.dialogueJSON = "villager.json";
+NPC npc = Villager(new Vector3(0, 0.5f, 0));
 npc.radius = 1;
 npc.pathFindingMode = NPC.PathFindingMode.random;
 
@@ -98,14 +58,7 @@ NarrationPoint point = Box("narration point", new Vector3(6, 0.5f, 8), new Vecto
 point.text = "The wind turns toward the hills.";
 point.disposable = true;
 
-GameObject cloudPrefab = new GameObject("cloud");
-cloudPrefab.AddComponent<Rigidbody>();
-cloudPrefab.AddComponent<CloudMovement>();
-cloudPrefab.SetActive(false);
-CloudGenerator sky = new GameObject("sky").AddComponent<CloudGenerator>();
-sky.clouds = new[] { cloudPrefab };
-sky.cloudNumber = 12;
-sky.cloudParent = sky.transform;
+Sky(12);
 
 GameObject backdrop = Box("backdrop", new Vector3(0, 10, 40), new Vector3(200, 20, 1));
 MeshRenderer backdropRenderer = backdrop.AddComponent<MeshRenderer>();
@@ -134,12 +87,6 @@ void ReportDialogue()
 {
     string buttons = string.Join(" | ", gc.buttons.Where(b => b.activeSelf).Select(b => b.GetComponent<Text>().text));
     Console.WriteLine(gc.dialogueUI.activeSelf ? $"   dialogue \"{gc.tmp.text}\" buttons [{buttons}]" : "   dialogue closed");
-}
-
-void Press(string button)
-{
-    Input.buttonsDown.Add(button);
-    Engine.Frames(3);
 }
 
 // steers the player toward a point with the movement axes, as a player would

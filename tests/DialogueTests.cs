@@ -2,6 +2,7 @@ using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Scene;
 
 public class DialogueTests : SceneTest
 {
@@ -23,7 +24,7 @@ public class DialogueTests : SceneTest
     {
         gc = GameController();
         MainCamera(new Vector3(0, 3, -6));
-        Npc(new Vector3(0, 0.5f, 0)).speed = 0;
+        Villager(new Vector3(0, 0.5f, 0)).speed = 0;
         Player(new Vector3(0, 0.5f, -4));
 
         //walk into the npc's trigger
@@ -58,7 +59,7 @@ public class DialogueTests : SceneTest
     public void TalkDoesNothingAwayFromTheNpcOrWhilePaused()
     {
         gc = GameController();
-        NPC npc = Npc(new Vector3(0, 0.5f, 0));
+        NPC npc = Villager(new Vector3(0, 0.5f, 0));
         npc.speed = 0;
         Transform player = Player(new Vector3(0, 0.5f, -4)).transform;
 
@@ -83,7 +84,7 @@ public class DialogueTests : SceneTest
     {
         string file = Path.GetTempFileName();
         File.WriteAllText(file, json);
-        Npc(Vector3.zero, file).dialogueRoot = dialogueRoot;
+        Villager(Vector3.zero, file).dialogueRoot = dialogueRoot;
 
         Assert.Throws<DialogueJSONException>(() => Engine.Frame());
         File.Delete(file);

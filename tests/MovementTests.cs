@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.Rendering.PostProcessing;
 using Xunit;
+using static Scene;
 
 public class MovementTests : SceneTest
 {
@@ -84,7 +85,7 @@ public class MovementTests : SceneTest
     [Fact]
     public void RandomWanderingPicksTargetsWithinRadiusOfWhereTheNpcStands()
     {
-        NPC npc = Npc(new Vector3(20, 0.5f, 20));
+        NPC npc = Villager(new Vector3(20, 0.5f, 20));
         npc.speed = 1000;
         List<Vector3> stops = new List<Vector3> { npc.transform.position };
         for (int i = 1; i < 20; i++)
@@ -103,7 +104,7 @@ public class MovementTests : SceneTest
     [Fact]
     public void SetWanderingCyclesThroughWaypointsAndStopsWithThePlayer()
     {
-        NPC npc = Npc(Vector3.zero);
+        NPC npc = Villager(Vector3.zero);
         npc.speed = 1000;
         npc.pathFindingMode = NPC.PathFindingMode.set;
         npc.waypoints = new List<Vector3> { new Vector3(5, 0, 0), new Vector3(0, 0, 5), new Vector3(-5, 0, 0) };

@@ -4,6 +4,7 @@ using UnityEngine;
 using UnityEngine.Rendering.PostProcessing;
 using UnityEngine.UI;
 using Xunit;
+using static Scene;
 
 public class WorldTests : SceneTest
 {
@@ -87,13 +88,7 @@ public class WorldTests : SceneTest
     public void WindVariesAndPushesTheGeneratedClouds()
     {
         GameController();
-        GameObject prefab = new GameObject("cloud");
-        prefab.AddComponent<Rigidbody>();
-        prefab.AddComponent<CloudMovement>();
-        prefab.SetActive(false);
-        CloudGenerator generator = new GameObject("sky").AddComponent<CloudGenerator>();
-        generator.clouds = new[] { prefab };
-        generator.cloudNumber = 5;
+        CloudGenerator generator = Sky(5);
         generator.xRange = new Vector2(100, 110);
 
         //the clouds start a frame after the generator, so each FixedUpdate pushes with the wind of the frame before

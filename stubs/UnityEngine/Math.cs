@@ -26,8 +26,6 @@ namespace UnityEngine
         {
             return MathF.Atan2(from.x * to.y - from.y * to.x, from.x * to.x + from.y * to.y) * 180 / MathF.PI;
         }
-
-        public override string ToString() => $"({x:F2}, {y:F2})";
     }
 
     public struct Vector3
