@@ -34,8 +34,9 @@ public class MovementTests : SceneTest
     [Fact]
     public void CameraTurnsZoomsAndStaysAboveTheFloor()
     {
-        Box("floor", new Vector3(0, -0.5f, 0), new Vector3(100, 1, 100)).layer = 8;
-        Engine.objects[0].tag = "Floor";
+        GameObject floor = Box("floor", new Vector3(0, -0.5f, 0), new Vector3(100, 1, 100));
+        floor.layer = 8;
+        floor.tag = "Floor";
         Transform player = Player(new Vector3(0, 0.5f, 0)).transform;
         Camera camera = MainCamera(new Vector3(0, -0.5f, -5));
         CameraFollow follow = camera.gameObject.AddComponent<CameraFollow>();
