@@ -87,7 +87,7 @@ public class MovementTests : SceneTest
     public void RandomWanderingPicksTargetsWithinRadiusOfWhereTheNpcStands()
     {
         NPC npc = Villager(new Vector3(20, 0.5f, 20));
-        npc.speed = 1000;
+        npc.speed = 100000;
         List<Vector3> stops = new List<Vector3> { npc.transform.position };
         for (int i = 1; i < 20; i++)
         {
