@@ -64,9 +64,15 @@ namespace UnityEngine
 
         internal static bool IsLive(GameObject obj) => obj.activeSelf && objects.Contains(obj) && !destroyed.Contains(obj);
 
+        // the components of that type on active objects
+        internal static List<T> Active<T>()
+        {
+            return objects.Where(o => o.activeSelf).SelectMany(o => o.components).OfType<T>().ToList();
+        }
+
         private static List<MonoBehaviour> Behaviours(bool started)
         {
-            return objects.Where(o => o.activeSelf).SelectMany(o => o.components).OfType<MonoBehaviour>().Where(b => b.started == started).ToList();
+            return Active<MonoBehaviour>().Where(b => b.started == started).ToList();
         }
 
         // calls the script's method of that name, private or not, if it has one
@@ -116,20 +122,15 @@ namespace UnityEngine
     {
         internal static HashSet<(BoxCollider, BoxCollider)> touching = new HashSet<(BoxCollider, BoxCollider)>();
 
-        private static List<BoxCollider> Boxes()
-        {
-            return Engine.objects.Where(o => o.activeSelf).SelectMany(o => o.components).OfType<BoxCollider>().ToList();
-        }
-
         // moves bodies by their velocity, then sends trigger messages for boxes that begin or stop overlapping
         internal static void Step()
         {
-            foreach (GameObject obj in Engine.objects.Where(o => o.activeSelf && o.GetComponent<Rigidbody>() != null))
+            foreach (Rigidbody body in Engine.Active<Rigidbody>())
             {
-                obj.transform.position += obj.GetComponent<Rigidbody>().velocity * Time.deltaTime;
+                body.transform.position += body.velocity * Time.deltaTime;
             }
 
-            List<BoxCollider> boxes = Boxes();
+            List<BoxCollider> boxes = Engine.Active<BoxCollider>();
             HashSet<(BoxCollider, BoxCollider)> now = new HashSet<(BoxCollider, BoxCollider)>();
             for (int i = 0; i < boxes.Count; i++)
             {
@@ -165,13 +166,12 @@ namespace UnityEngine
 
         private static void SendBoth(Collider a, Collider b, string message)
         {
-            foreach (MonoBehaviour behaviour in a.gameObject.components.OfType<MonoBehaviour>().ToList())
+            foreach ((Collider to, Collider other) in new[] { (a, b), (b, a) })
             {
-                Engine.Send(behaviour, message, b);
-            }
-            foreach (MonoBehaviour behaviour in b.gameObject.components.OfType<MonoBehaviour>().ToList())
-            {
-                Engine.Send(behaviour, message, a);
+                foreach (MonoBehaviour behaviour in to.gameObject.components.OfType<MonoBehaviour>().ToList())
+                {
+                    Engine.Send(behaviour, message, other);
+                }
             }
         }
 
@@ -180,7 +180,7 @@ namespace UnityEngine
         {
             hitInfo = new RaycastHit();
             Vector3 d = direction.normalized;
-            foreach (BoxCollider box in Boxes().Where(b => (layerMask & (1 << b.gameObject.layer)) != 0))
+            foreach (BoxCollider box in Engine.Active<BoxCollider>().Where(b => (layerMask & (1 << b.gameObject.layer)) != 0))
             {
                 Vector3 low = box.transform.position - box.size / 2 - origin;
                 Vector3 high = box.transform.position + box.size / 2 - origin;
