@@ -61,6 +61,8 @@ public class DialogueTests : SceneTest
         gc = GameController();
         NPC npc = Villager(new Vector3(0, 0.5f, 0));
         npc.speed = 0;
+        NPC other = Villager(new Vector3(20, 0.5f, 0));
+        other.speed = 0;
         Transform player = Player(new Vector3(0, 0.5f, -4)).transform;
 
         Press("Talk");
@@ -74,6 +76,13 @@ public class DialogueTests : SceneTest
         GC.isPaused = false;
         Press("Talk");
         Assert.True(NPC.isTalking);
+
+        //the other npc's dialogue did not move on
+        Press("Cancel");
+        player.position = other.transform.position;
+        Engine.Frame();
+        Press("Talk");
+        Assert.Equal("Hello, traveller.", Shown()[0]);
     }
 
     [Theory]

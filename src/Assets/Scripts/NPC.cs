@@ -135,7 +135,7 @@ public partial class NPC : MonoBehaviour
                 }
             }
 
-            if (isTalking == true)
+            if (isTalking == true && isWithPlayer)
             {
                 GC.dialogueText = currentNode.dialogue;
                 for (int i = 0; i < currentNode.playerResponses.Length; i++)
