@@ -66,6 +66,11 @@ public class MovementTests : SceneTest
 
         //it would sink to y -0.5 below the floor's top at 0
         Assert.Equal(0.01f, camera.transform.position.y, 3);
+
+        //with no floor below, nothing holds it up
+        floor.layer = 0;
+        Engine.Frames(50);
+        Assert.True(camera.transform.position.y < 0);
     }
 
     [Fact]

@@ -89,12 +89,14 @@ public class CameraFollow : MonoBehaviour
         position = Vector3.SmoothDamp(transform.position, player.position - heightOffset, ref referenceVelocity, 10 * Time.deltaTime / linearSpeed);
 
         //clamp to terrain y value
-        Physics.Raycast(new Vector3(position.x, position.y + 1, position.z), Vector3.down, out ray, Mathf.Infinity, layerMask);
-        if (ray.collider.tag != "Floor")
+        if (Physics.Raycast(new Vector3(position.x, position.y + 1, position.z), Vector3.down, out ray, Mathf.Infinity, layerMask))
         {
-            Debug.Log(ray.collider.gameObject.name);
+            if (ray.collider.tag != "Floor")
+            {
+                Debug.Log(ray.collider.gameObject.name);
+            }
+            position.y = Mathf.Clamp(position.y, ray.point.y + 0.01f, 100);
         }
-        position.y = Mathf.Clamp(position.y, ray.point.y + 0.01f, 100);
 
         //zoom in/out
         Camera.main.fieldOfView = Mathf.Clamp(Camera.main.fieldOfView - zoomSpeed * Input.GetAxis("Mouse ScrollWheel"), minFOV, maxFOV);
