@@ -132,6 +132,10 @@ public class WorldTests : SceneTest
         Assert.All(values, v => Assert.InRange(v, 0, 1));
         Assert.True(values.Distinct().Count() > 10);
         Assert.NotNull(plane.meshFilter.sharedMesh);
+
+        //normalized, so a map made again with four times the amplitude is the same
+        plane.perlinAmplitude *= 4;
+        Assert.Equal(map, plane.GenerateNoisemap());
     }
 
     [Fact]

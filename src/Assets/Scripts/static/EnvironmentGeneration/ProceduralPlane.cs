@@ -69,6 +69,8 @@ public class ProceduralPlane : MonoBehaviour
         vertexHorizontalSpacing = 1f / (width - 1);
         vertexVerticalSpacing = 1f / (height - 1);
         float[,] noiseMap = new float[width, height];
+        max = float.MinValue;
+        min = float.MaxValue;
 
         GetNewMesh(meshFilter);
 
@@ -81,6 +83,7 @@ public class ProceduralPlane : MonoBehaviour
                 //add the proper amount of octaves
                 frequency = perlinFrequency;
                 amplitude = perlinAmplitude;
+                noiseHeight = 0;
                 for (int i = 0; i < octaves; i++)
                 {
                     //get the positioning in perlin space
