@@ -143,8 +143,8 @@ namespace UnityEngine
 
     public static class Mathf
     {
-        public const float PI = MathF.PI;
         public const float Deg2Rad = MathF.PI / 180;
+        public const float Rad2Deg = 180 / MathF.PI;
         public const float Infinity = float.PositiveInfinity;
 
         public static float Sin(float f) => MathF.Sin(f);

@@ -11,7 +11,7 @@ public class Angle
     {
         get
         {
-            return value * Mathf.PI / 180;
+            return value * Mathf.Deg2Rad;
         }
     }
 

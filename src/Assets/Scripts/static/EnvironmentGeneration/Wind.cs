@@ -46,7 +46,7 @@ public class Wind : MonoBehaviour
             initialWindDirection *= (float)(1 + secondaryMagnitudeDeviation.Current / initialWindDirection.magnitude);
 
             //adding change over time to angle
-            float angle = Mathf.Atan2(initialWindDirection.x, initialWindDirection.y) * 360 / (2 * Mathf.PI);
+            float angle = Mathf.Atan2(initialWindDirection.x, initialWindDirection.y) * Mathf.Rad2Deg;
             angle += primaryAngleDeviation.Current;
             angle += secondaryAngleDeviation.Current;
             angle += tertiaryAngleDeviation.Current;
