@@ -12,7 +12,7 @@ public static class Lib
     public static Vector2 Bezier(Vector2 P0, Vector2 P1, Vector2 P2, float time)
     {
         float t = 1 - time;
-        return (float) Mathf.Pow(t, 2) * P0 + 2 * t * time * P1 + (float) Mathf.Pow(time, 2) * P2;
+        return Mathf.Pow(t, 2) * P0 + 2 * t * time * P1 + Mathf.Pow(time, 2) * P2;
     }
 
     public static IEnumerator<Vector2> BezierInterpolation(RandomPoint pointGenerator, float speed)

@@ -20,7 +20,7 @@ public class GradientFade : MonoBehaviour
         {
             for (int y = 0; y < size.y; y++)
             {
-                texture.SetPixel(x, y, from + (to - from) * ((float)y/size.y));
+                texture.SetPixel(x, y, from + (to - from) * (y/size.y));
                 texture.Apply();
             }
         }

@@ -42,8 +42,8 @@ public class Wind : MonoBehaviour
             Vector2 initialWindDirection = WindDirectionGenerator.Current;
 
             //adding change over time to magnitude
-            initialWindDirection *= (float)(1 + primaryMagnitudeDeviation.Current / initialWindDirection.magnitude);
-            initialWindDirection *= (float)(1 + secondaryMagnitudeDeviation.Current / initialWindDirection.magnitude);
+            initialWindDirection *= 1 + primaryMagnitudeDeviation.Current / initialWindDirection.magnitude;
+            initialWindDirection *= 1 + secondaryMagnitudeDeviation.Current / initialWindDirection.magnitude;
 
             //adding change over time to angle
             float angle = Mathf.Atan2(initialWindDirection.x, initialWindDirection.y) * Mathf.Rad2Deg;
