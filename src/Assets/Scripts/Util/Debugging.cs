@@ -18,7 +18,7 @@ namespace Util
             return list;
         }
 
-        private static List<string> MergeSerialzedDict(List<string> keys, List<string> values)
+        private static List<string> MergeSerializedDict(List<string> keys, List<string> values)
         {
             List<string> result = new List<string>();
             for (int i = 0; i < keys.Count; i++)
@@ -63,7 +63,7 @@ namespace Util
             {
                 var d = o as System.Collections.IDictionary;
                 msg = "Dictionary<";
-                msg += d == null ? "null>" : $"{string.Join<Type>(", ", d.GetType().GetGenericArguments())}>: ({string.Join<string>(", ", MergeSerialzedDict(d.Keys.ToStringList(), d.Values.ToStringList()))})";
+                msg += d == null ? "null>" : $"{string.Join<Type>(", ", d.GetType().GetGenericArguments())}>: ({string.Join<string>(", ", MergeSerializedDict(d.Keys.ToStringList(), d.Values.ToStringList()))})";
             }
             else
             {

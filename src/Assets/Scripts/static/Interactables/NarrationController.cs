@@ -11,7 +11,7 @@ public class NarrationController : MonoBehaviour
 
     public PostProcessVolume volume;
     private Vignette vignette;
-    private float intialVignette;
+    private float initialVignette;
 
     public GameObject narrationBox;
     private TextMeshProUGUI text;
@@ -25,7 +25,7 @@ public class NarrationController : MonoBehaviour
         text.color = new Color32(255, 255, 255, 0);
 
         volume.profile.TryGetSettings(out vignette);
-        intialVignette = vignette.intensity.value;
+        initialVignette = vignette.intensity.value;
     }
 
     // Update is called once per frame
@@ -41,7 +41,7 @@ public class NarrationController : MonoBehaviour
             }
             narrationState.textAlpha = (byte) (narrationState.alphaFadePercent * 255);
 
-            vignette.intensity.value = intialVignette + narrationState.alphaFadePercent/maxAlphaPercent * (narrationVignetteIntensity - intialVignette);
+            vignette.intensity.value = initialVignette + narrationState.alphaFadePercent/maxAlphaPercent * (narrationVignetteIntensity - initialVignette);
 
             text.color = new Color32(255, 255, 255, narrationState.textAlpha);
         }
