@@ -41,7 +41,7 @@ public class CameraFollow : MonoBehaviour
     public float angularSpeed = 5;
     public float linearSpeed = 5;
 
-    private RaycastHit ray;
+    private RaycastHit hit;
     private Vector3 heightOffset = Vector3.zero;
     private int layerMask = 1 << 8;
 
@@ -89,13 +89,13 @@ public class CameraFollow : MonoBehaviour
         position = Vector3.SmoothDamp(transform.position, player.position - heightOffset, ref referenceVelocity, 10 * Time.deltaTime / linearSpeed);
 
         //clamp to terrain y value
-        if (Physics.Raycast(new Vector3(position.x, position.y + 1, position.z), Vector3.down, out ray, Mathf.Infinity, layerMask))
+        if (Physics.Raycast(new Vector3(position.x, position.y + 1, position.z), Vector3.down, out hit, Mathf.Infinity, layerMask))
         {
-            if (ray.collider.tag != "Floor")
+            if (hit.collider.tag != "Floor")
             {
-                Debug.Log(ray.collider.gameObject.name);
+                Debug.Log(hit.collider.gameObject.name);
             }
-            position.y = Mathf.Clamp(position.y, ray.point.y + 0.01f, 100);
+            position.y = Mathf.Clamp(position.y, hit.point.y + 0.01f, 100);
         }
 
         //zoom in/out
